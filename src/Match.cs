@@ -1,0 +1,6 @@
+public enum Match
+{
+    OneWicket,
+    ThreeWicket,
+    FiveWicket
+}

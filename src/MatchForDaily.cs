@@ -1,0 +1,6 @@
+public enum MatchForDaily
+{
+    OneWicket,
+    ThreeWicket,
+    FiveWicket
+}

@@ -1,0 +1,12 @@
+public enum ScreenState
+{
+    GameTypeSelectionScreen,
+    ModeSelectionScreen,
+    TeamSelectionScreen,
+    MatchSelectionScreen,
+    InGameScreen,
+    GamePauseScreen,
+    GameOverScreen,
+    StatisticScreen,
+    ChallengeDetailsScreen
+}

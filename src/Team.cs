@@ -1,0 +1,12 @@
+public enum Team
+{
+    TeamRajni,
+    TeamChennai,
+    TeamMumbai,
+    TeamBangalore,
+    TeamDelhi,
+    TeamKolkata,
+    TeamPunjab,
+    TeamRajasthan,
+    TeamHyderabad
+}

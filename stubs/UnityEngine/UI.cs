@@ -1,0 +1,45 @@
+// Stand-in for Unity's UI: texts, images and buttons whose onClick the host calls when one is tapped.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine.UI
+{
+    public class Text : Behaviour
+    {
+        string value = string.Empty;
+
+        public string text
+        {
+            get { return value; }
+            set { this.value = Engine.Text(this, this.value, value); }
+        }
+    }
+
+    public class Image : Behaviour
+    {
+        Sprite current;
+
+        public Sprite sprite
+        {
+            get { return current; }
+            set
+            {
+                current = value;
+                Engine.Show(this, "sprite " + name + ": " + value);
+            }
+        }
+    }
+
+    public class Button : Behaviour
+    {
+        public ButtonClickedEvent onClick = new ButtonClickedEvent();
+        public Image image { get { return GetComponent<Image>(); } }
+
+        public class ButtonClickedEvent
+        {
+            readonly List<Action> calls = new List<Action>();
+            public void AddListener(Action call) { calls.Add(call); }
+            public void Invoke() { calls.ForEach(call => Engine.Run(call)); }
+        }
+    }
+}
