@@ -101,6 +101,13 @@ public abstract class GameTest : IDisposable
         RunUntil(() => !BatManager.Instance.CanPlayShot);
     }
 
+    protected void PlayLeagueMatch(string team, int? part)
+    {
+        StartMatch("UIWicket1", "tap UINormalMode", "wait 1", "tap UIMode", "wait 1", "tap UILeagueMode", "wait 1", "tap " + team);
+        Ball(part);
+        PlayToGameOver();
+    }
+
     protected void PlayToGameOver()
     {
         while (Game.Wickets > 0)
