@@ -76,8 +76,7 @@ public abstract class GameTest : IDisposable
 
     protected static string Text(string name)
     {
-        GameObject go = GameObject.Find(name);
-        return go.GetComponent<TextMesh>() != null ? go.GetComponent<TextMesh>().text : go.GetComponent<UnityEngine.UI.Text>().text;
+        return GameObject.Find(name).GetComponent<TextComponent>().text;
     }
 
     // From the launch, through the menus, to the first ball of a match of that button.

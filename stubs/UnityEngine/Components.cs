@@ -5,16 +5,26 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public class TextMesh : Behaviour
+    // What TextMesh and the UI's Text share: a text, printed when it changes on screen.
+    public abstract class TextComponent : Behaviour
     {
         string value = string.Empty;
 
         public string text
         {
             get { return value; }
-            set { this.value = Engine.Text(this, this.value, value); }
+            set
+            {
+                if (value != this.value)
+                {
+                    Engine.Show(this, "text " + name + ": " + value);
+                }
+                this.value = value ?? string.Empty;
+            }
         }
     }
+
+    public class TextMesh : TextComponent { }
 
     public class Sprite : Object
     {

@@ -33,22 +33,13 @@ namespace UnityEngine
             }
         }
 
-        internal static string Text(Component component, string old, string value)
-        {
-            if (value != old)
-            {
-                Show(component, "text " + component.name + ": " + value);
-            }
-            return value ?? string.Empty;
-        }
-
         internal static void Loaded()
         {
             Loading = false;
             Live().ForEach(Awake);
             foreach (GameObject root in Objects.Where(o => o.transform.parent == null && o.activeInHierarchy).ToList())
             {
-                if (Live(root.Tree()).Any(c => c is SpriteRenderer || c is TextMesh || c is UI.Text || c is UI.Image))
+                if (Live(root.Tree()).Any(c => c is SpriteRenderer || c is TextComponent || c is UI.Image))
                 {
                     Shown(root, false);
                 }
@@ -72,8 +63,7 @@ namespace UnityEngine
                 StopRoutines();
                 return;
             }
-            List<string> texts = Live(go.Tree()).Select(c => c is TextMesh m ? c.name + "=" + m.text : c is UI.Text t ? c.name + "=" + t.text : null)
-                .Where(t => t != null && !t.EndsWith("=")).ToList();
+            List<string> texts = Live(go.Tree()).OfType<TextComponent>().Where(t => t.text.Length > 0).Select(t => t.name + "=" + t.text).ToList();
             Print("show " + go.name + (texts.Count > 0 ? ": " + string.Join(", ", texts) : string.Empty));
             if (!Loading)
             {

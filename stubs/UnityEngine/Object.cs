@@ -108,13 +108,13 @@ namespace UnityEngine
                 return;
             }
             bool wasVisible = go.activeInHierarchy;
-            go.transform.SetParent(null);
             foreach (GameObject o in go.Tree().ToList())
             {
                 o.destroyed = true;
                 o.components.ForEach(c => c.destroyed = true);
                 Engine.Objects.Remove(o);
             }
+            go.transform.SetParent(null);
             if (wasVisible)
             {
                 Engine.Print("hide " + go.name);

@@ -4,16 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine.UI
 {
-    public class Text : Behaviour
-    {
-        string value = string.Empty;
-
-        public string text
-        {
-            get { return value; }
-            set { this.value = Engine.Text(this, this.value, value); }
-        }
-    }
+    public class Text : TextComponent { }
 
     public class Image : Behaviour
     {
