@@ -123,5 +123,6 @@ public abstract class GameTest : IDisposable
         Engine.Reset();
         server?.StopAsync().Wait();
         Environment.SetEnvironmentVariable("WWW_PROXY", null);
+        Directory.Delete(DataPath, true);
     }
 }
