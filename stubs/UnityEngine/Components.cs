@@ -31,7 +31,8 @@ namespace UnityEngine
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { name = texture.name }; }
     }
 
-    public class SpriteRenderer : Behaviour
+    // What SpriteRenderer and the UI's Image share: a sprite, printed when it is set on screen.
+    public abstract class SpriteComponent : Behaviour
     {
         Sprite current;
 
@@ -45,6 +46,8 @@ namespace UnityEngine
             }
         }
     }
+
+    public class SpriteRenderer : SpriteComponent { }
 
     public class Texture2D : Object
     {

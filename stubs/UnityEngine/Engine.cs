@@ -39,7 +39,7 @@ namespace UnityEngine
             Live().ForEach(Awake);
             foreach (GameObject root in Objects.Where(o => o.transform.parent == null && o.activeInHierarchy).ToList())
             {
-                if (Live(root.Tree()).Any(c => c is SpriteRenderer || c is TextComponent || c is UI.Image))
+                if (Live(root.Tree()).Any(c => c is SpriteComponent || c is TextComponent))
                 {
                     Shown(root, false);
                 }
@@ -103,7 +103,7 @@ namespace UnityEngine
                     Call(b, "Start");
                 }
             }
-            foreach (MonoBehaviour b in behaviours.Where(b => b.started && b.isActiveAndEnabled).ToList())
+            foreach (MonoBehaviour b in behaviours.Where(b => b.started).ToList())
             {
                 if (b.isActiveAndEnabled)
                 {

@@ -6,20 +6,7 @@ namespace UnityEngine.UI
 {
     public class Text : TextComponent { }
 
-    public class Image : Behaviour
-    {
-        Sprite current;
-
-        public Sprite sprite
-        {
-            get { return current; }
-            set
-            {
-                current = value;
-                Engine.Show(this, "sprite " + name + ": " + value);
-            }
-        }
-    }
+    public class Image : SpriteComponent { }
 
     public class Button : Behaviour
     {
