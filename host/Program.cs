@@ -62,8 +62,8 @@ public static class Program
                 Input.escape = true;
                 Engine.Frame(FrameTime);
                 return 0;
-            case "wait":
-                return float.Parse(words[1], CultureInfo.InvariantCulture);
+            case "wait" when words.Length > 1 && float.TryParse(words[1], CultureInfo.InvariantCulture, out float seconds):
+                return seconds;
             case "quit":
                 Application.quitting = true;
                 return 0;

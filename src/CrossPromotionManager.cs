@@ -191,7 +191,7 @@ public class CrossPromotionManager : MonoBehaviour {
 		this.ReadJsonFromStorage();
 		string json=JsonToParse;
 		IDictionary jsonRes = (IDictionary)Json.Deserialize( json );
-		IList result= (IList)jsonRes["Id"];
+		IList result= jsonRes == null ? new List<object>() : (IList)jsonRes["Id"];
 		
 		IList<CrossPromotion> CrossPromotionCollection = new List<CrossPromotion>();
 		

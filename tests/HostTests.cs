@@ -9,6 +9,8 @@ public class HostTests : GameTest
     {
         Assert.True(Shown("LandingScreen"));
         Assert.Contains("log Analytics: Game Launched", Screen);
+        Play("wait", "wait five");
+        Assert.Contains("commands: tap NAME, tap, back, wait SECONDS, quit", Screen);
         Play("wait 4.5");
         Assert.False(Shown("GameTypeSelectionScreen"));
         Play("wait 0.6");

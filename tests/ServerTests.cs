@@ -88,9 +88,11 @@ public class PromotionRotationTests : GameTest
     [Fact]
     public void RotationSkipsTheGamesOwnAppAndStartsOverWithoutAnImageOffline()
     {
+        var promotion = (CrossPromotionManager)UnityEngine.Object.FindObjectOfType(typeof(CrossPromotionManager));
+        promotion.ShowPromoImage();
+        Assert.Null(promotion.LinkToRedirect);
         File.WriteAllText(Path.Combine(DataPath, "CrossPromotion.json"), "{\"Id\":[" + string.Join(",", new[] { 0, 1, 2, 3 }.Select(id =>
             "{\"Id\":" + id + ",\"Sequential\":0,\"ImageUrl\":\"http://promo-api.example/images/" + id + ".png\",\"AndroidLink\":\"app" + id + "\",\"IOSLink\":\"\",\"WindowsPhoneLink\":\"\"}")) + "]}");
-        var promotion = (CrossPromotionManager)UnityEngine.Object.FindObjectOfType(typeof(CrossPromotionManager));
         string links = string.Empty;
         for (int i = 0; i < 5; i++)
         {
