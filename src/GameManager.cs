@@ -182,7 +182,7 @@ public class GameManager : MonoBehaviour
         try
         {           
             BallManager.Instance.StopStopCelebrationRoutine();
-            StopCoroutine("resteAfterDuckAnimation");
+            StopCoroutine("resetAfterDuckAnimation");
             BallManager.Instance.StopPitching();
             BallManager.Instance.GetComponent<Rigidbody2D>().Sleep();
             BallManager.Instance.transform.position = BallManager.Instance.origPos;
@@ -388,7 +388,7 @@ public class GameManager : MonoBehaviour
                 else if (Runs == 0)
                 {
                     BatManager.Instance.PlayerAnimator.SetInteger("Action", 16);
-                    StartCoroutine("resteAfterDuckAnimation");
+                    StartCoroutine("resetAfterDuckAnimation");
                 }
                 IsSuperBall = false;
                 GUIManager.Instance.FireballInGame.SetActive(false);
@@ -433,7 +433,7 @@ public class GameManager : MonoBehaviour
         BatManager.Instance.PlayerAnimator.SetInteger("Action", 0);
     }
 
-    private IEnumerator resteAfterDuckAnimation()
+    private IEnumerator resetAfterDuckAnimation()
     {
         BallManager.Instance.StopPitching();
         yield return new WaitForSeconds(2.7f);
@@ -909,8 +909,8 @@ public class GameManager : MonoBehaviour
                 break;
                 case AchievementKind.NumberOf5o1oo2oo:
                     int FiftyDay = DailyAchievementsManager.Instance.Todays50;
-                    int DhundredDay = DailyAchievementsManager.Instance.Todays100;
-                    int HHundredDay = DailyAchievementsManager.Instance.Todays200;
+                    int HundredDay = DailyAchievementsManager.Instance.Todays100;
+                    int DoubleHundredDay = DailyAchievementsManager.Instance.Todays200;
 
                     if (Instance.Runs >= 50 && Instance.Runs < 100)
                     {
@@ -918,22 +918,22 @@ public class GameManager : MonoBehaviour
                     }
                     else if (Instance.Runs >= 100 && Instance.Runs < 200)
                     {
-                        DhundredDay += 1;
+                        HundredDay += 1;
                     }
                     else if (Instance.Runs >= 200)
                     {
-                       HHundredDay += 1;
+                       DoubleHundredDay += 1;
                     }
 
                     if (DailyAchievementsManager.Instance.TodaysAchievement.Fifties != 0 && FiftyDay < DailyAchievementsManager.Instance.TodaysAchievement.Fifties)
                     {
                         AchievementCompleted = false;
                     }
-                    if (DailyAchievementsManager.Instance.TodaysAchievement.Centuries != 0 && DhundredDay < DailyAchievementsManager.Instance.TodaysAchievement.Centuries)
+                    if (DailyAchievementsManager.Instance.TodaysAchievement.Centuries != 0 && HundredDay < DailyAchievementsManager.Instance.TodaysAchievement.Centuries)
                     {
                         AchievementCompleted = false;
                     }
-                    if (DailyAchievementsManager.Instance.TodaysAchievement.DCenturies != 0 && HHundredDay < DailyAchievementsManager.Instance.TodaysAchievement.DCenturies)
+                    if (DailyAchievementsManager.Instance.TodaysAchievement.DCenturies != 0 && DoubleHundredDay < DailyAchievementsManager.Instance.TodaysAchievement.DCenturies)
                     {
                         AchievementCompleted = false;
                     }
