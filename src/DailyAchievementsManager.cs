@@ -175,7 +175,7 @@ public class DailyAchievementsManager : MonoBehaviour
         PlayerPrefs.Save();
     }
 
-    public void WirteEarnedAheivement()
+    public void WriteEarnedAchievement()
     {
         EarnedAchievement earned = new EarnedAchievement();
         earned.Message = TodaysAchievement.Message;

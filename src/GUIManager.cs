@@ -457,7 +457,7 @@ public class GUIManager : MonoBehaviour
                 case "UIRateUs":
 
                     GoogleAnalytics.Instance.LogScreen("Rate Us Tapped");
-                    RateUsManager.Instance.UIRateUsTappped();
+                    RateUsManager.Instance.UIRateUsTapped();
                     break;
 
                 //League Mode Team Selection Screen

@@ -682,7 +682,7 @@ public class GameManager : MonoBehaviour
                     {
                         GUIManager.Instance.ShowInGameMessages("Daily Challenge Completed !", false);       
                         DailyAchievementsManager.Instance.TodayAchievementDone  = true;
-                        DailyAchievementsManager.Instance.WirteEarnedAheivement();
+                        DailyAchievementsManager.Instance.WriteEarnedAchievement();
                         GUIManager.Instance.DailyChallengeComplPromptGO.SetActive(true);
                     }
                 }
@@ -692,7 +692,7 @@ public class GameManager : MonoBehaviour
                     {
                         GUIManager.Instance.ShowInGameMessages("Daily Challenge Completed !", false);       
                         DailyAchievementsManager.Instance.TodayAchievementDone  = true;
-                        DailyAchievementsManager.Instance.WirteEarnedAheivement();
+                        DailyAchievementsManager.Instance.WriteEarnedAchievement();
                         GUIManager.Instance.DailyChallengeComplPromptGO.SetActive(true);
                     }
                 }
@@ -702,7 +702,7 @@ public class GameManager : MonoBehaviour
                     {
                         GUIManager.Instance.ShowInGameMessages("Daily Challenge Completed !", false);       
                         DailyAchievementsManager.Instance.TodayAchievementDone  = true;
-                        DailyAchievementsManager.Instance.WirteEarnedAheivement();
+                        DailyAchievementsManager.Instance.WriteEarnedAchievement();
                         GUIManager.Instance.DailyChallengeComplPromptGO.SetActive(true);
                     }
                 }
@@ -712,7 +712,7 @@ public class GameManager : MonoBehaviour
                     {
                         GUIManager.Instance.ShowInGameMessages("Daily Challenge Completed !", false);       
                         DailyAchievementsManager.Instance.TodayAchievementDone  = true;
-                        DailyAchievementsManager.Instance.WirteEarnedAheivement();
+                        DailyAchievementsManager.Instance.WriteEarnedAchievement();
                         GUIManager.Instance.DailyChallengeComplPromptGO.SetActive(true);
 
                     }

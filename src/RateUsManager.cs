@@ -40,7 +40,7 @@ public class RateUsManager : MonoBehaviour
         }
     }
 
-    public void UIRateUsTappped()
+    public void UIRateUsTapped()
     {
         Application.OpenURL(StoreLink);
     }
