@@ -421,12 +421,12 @@ public class GUIManager : MonoBehaviour
 
                 case "UIWicket3":
 
-                    Wicket2OptionTapped();
+                    Wicket3OptionTapped();
                     break;
 
                 case "UIWicket5":
 
-                    Wicket3OptionTapped();
+                    Wicket5OptionTapped();
                     break;
                 
                 case "UIExitNo":
@@ -612,10 +612,10 @@ public class GUIManager : MonoBehaviour
                             Wicket1OptionTapped();
                             break;
                         case MatchForDaily.ThreeWicket:
-                            Wicket2OptionTapped();
+                            Wicket3OptionTapped();
                             break;
                         case MatchForDaily.FiveWicket:
-                            Wicket3OptionTapped();
+                            Wicket5OptionTapped();
                             break;
                     }
                     break;
@@ -1295,7 +1295,7 @@ public class GUIManager : MonoBehaviour
         }
     }
     
-    public void Wicket2OptionTapped() 
+    public void Wicket3OptionTapped() 
     {
         try 
         {
@@ -1330,7 +1330,7 @@ public class GUIManager : MonoBehaviour
         }
     }
 
-    public void Wicket3OptionTapped () 
+    public void Wicket5OptionTapped () 
     {
         try 
         {
@@ -1472,7 +1472,7 @@ public class GUIManager : MonoBehaviour
 
             MessageScreen.SetActive(false);
             MessageScreen.SetActive(true);
-            createInGameMessageMessage(message);
+            createInGameMessage(message);
             MessageAnimator.SetInteger("Action", 1);
             
             
@@ -1483,7 +1483,7 @@ public class GUIManager : MonoBehaviour
         }
     }
 
-    void createInGameMessageMessage (string messageValue)
+    void createInGameMessage (string messageValue)
     {
         string [] Parts = (messageValue).Split(' ');
         if (Parts.Length > 6) 
