@@ -40,21 +40,14 @@ public class CrossPromotionManager : MonoBehaviour {
 
 	public static int GetCPVersion() 
 	{
-		try
-		{
-			
-		}catch(Exception ex)
-		{
-			print(ex.ToString());
-		}
 		return PlayerPrefs.GetInt("CPVersion");
 	}
 	
 	public IEnumerator GetJson()
 	{
-		WWW request1=new WWW ("http://promo-status.example/games/internetconnection/index.html");
-		yield return request1;
-		if (request1.error==null && request1.text.Contains("Internet Available"))
+		WWW internetCheck=new WWW ("http://promo-status.example/games/internetconnection/index.html");
+		yield return internetCheck;
+		if (internetCheck.error==null && internetCheck.text.Contains("Internet Available"))
 		{
 			int appVersionValue=GetCPVersion();
 			string url = "http://promo-api.example/GenericWebApi/api/v1/GetCrossPromotionData?Parameters[0]=@Version~~"+appVersionValue;
@@ -67,12 +60,12 @@ public class CrossPromotionManager : MonoBehaviour {
 					IList result=(IList)Json.Deserialize( request.text );
 					foreach(IDictionary resultDict in result)
 					{
-						int newAppVerions= Convert.ToInt32(resultDict["Version"]);
+						int newAppVersion= Convert.ToInt32(resultDict["Version"]);
 						
-						if(newAppVerions>appVersionValue)
+						if(newAppVersion>appVersionValue)
 						{
 							System.IO.File.WriteAllText(System.IO.Path.Combine(Application.persistentDataPath, "CrossPromotion.json"), resultDict["Json"].ToString());
-							SetCPVersion(newAppVerions);
+							SetCPVersion(newAppVersion);
 						}
 					}
 				}
@@ -94,9 +87,7 @@ public class CrossPromotionManager : MonoBehaviour {
 
 	public void SetPromo(Image img)
 	{
-		string imageUrlToShow;
-		IList<CrossPromotion> crossPromoCollection = new List<CrossPromotion>();
-		crossPromoCollection = this.GetDataInObject ();
+		IList<CrossPromotion> crossPromoCollection = this.GetDataInObject ();
 		foreach (CrossPromotion res in crossPromoCollection) 
 		{
 			if(res.Sequencial== 0)
@@ -106,12 +97,11 @@ public class CrossPromotionManager : MonoBehaviour {
 				if(startId == res.Id && res.Id!=AppId)
 				{
 					
-					imageUrlToShow = res.ImageUrl;
 					LinkToRedirect= res.AndroidLink;
 					StartCoroutine(StartImageDownload(img, res.ImageUrl));
 					if(startId+1 != crossPromoCollection.Count())
 					{
-						SetLastId(startId=startId+1);
+						SetLastId(startId+1);
 						
 					} else {
 						SetLastId(0); //last item
@@ -132,7 +122,7 @@ public class CrossPromotionManager : MonoBehaviour {
 					}
 					if(res.Id == AppId && res.Id == startId )
 					{
-						SetLastId(startId=startId+1);
+						SetLastId(startId+1);
 						
 					} else {
 						SetLastId(0);
@@ -144,9 +134,8 @@ public class CrossPromotionManager : MonoBehaviour {
 			{
 				if(AppId == res.Id)
 				{
-					imageUrlToShow = res.ImageUrl;
 					LinkToRedirect= res.AndroidLink;
-					StartCoroutine(StartImageDownload(img, imageUrlToShow));
+					StartCoroutine(StartImageDownload(img, res.ImageUrl));
 				}
 			} //Condition -> Seq=0
 		} //Loop
@@ -189,8 +178,7 @@ public class CrossPromotionManager : MonoBehaviour {
 	public IList<CrossPromotion> GetDataInObject() {
 		
 		this.ReadJsonFromStorage();
-		string json=JsonToParse;
-		IDictionary jsonRes = (IDictionary)Json.Deserialize( json );
+		IDictionary jsonRes = (IDictionary)Json.Deserialize( JsonToParse );
 		IList result= jsonRes == null ? new List<object>() : (IList)jsonRes["Id"];
 		
 		IList<CrossPromotion> CrossPromotionCollection = new List<CrossPromotion>();
