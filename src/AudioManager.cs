@@ -73,7 +73,7 @@ public class AudioManager : MonoBehaviour {
       loadSoundSettings();
     }
     catch (System.Exception ex) {
-      Debug.Log(ex.Message.ToString());
+      Debug.Log(ex.Message);
     }
   }
 
@@ -185,7 +185,7 @@ public class AudioManager : MonoBehaviour {
   /// </summary>
   /// <returns><c>true</c>, if the sound is muted, <c>false</c> otherwise.</returns>
   private bool GetSoundState() {
-    return (PlayerPrefs.GetInt("SoundStateIs") == 1) ? true : false;
+    return PlayerPrefs.GetInt("SoundStateIs") == 1;
   }
 
   #endregion

@@ -93,7 +93,7 @@ public class BallManager : MonoBehaviour
             GUIManager.Instance.DisplayOvers();
             if (BatManager.Instance.IsSwinging)
             {
-                int part = Math.Max(0, Math.Min(4, (int)((BatManager.Instance.SwingTime - bowledAt) / FlightTime * 5)));
+                int part = Math.Max(0, Math.Min(RunsByTiming.Length - 1, (int)((BatManager.Instance.SwingTime - bowledAt) / FlightTime * RunsByTiming.Length)));
                 int runs = GameManager.Instance.IsSuperBall ? 6 : RunsByTiming[part];
                 switch (runs)
                 {
